@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the view camera around the projectile; "Mouse X" turns yaw and "Mouse Y" pitch.
+/// </summary>
+public class CameraArm : MonoBehaviour
+{
+    public Camera viewCamera;
+    public float pitch;
+    public float yaw;
+    public float sensitivity = 2f;
+
+    private void LateUpdate()
+    {
+        yaw += ScreenInput.GetAxis("Mouse X") * sensitivity;
+        pitch -= ScreenInput.GetAxis("Mouse Y") * sensitivity;
+        transform.rotation = Quaternion.Euler(pitch, yaw, 0);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Description : MonoBehaviour
+{
+    public void TurnOff()
+    {
+        gameObject.SetActive(false);
+    }
+}
