@@ -8,12 +8,11 @@ public class CameraArm : MonoBehaviour
     public Camera viewCamera;
     public float pitch;
     public float yaw;
-    public float sensitivity = 2f;
 
     private void LateUpdate()
     {
-        yaw += ScreenInput.GetAxis("Mouse X") * sensitivity;
-        pitch -= ScreenInput.GetAxis("Mouse Y") * sensitivity;
+        yaw += ScreenInput.GetAxis("Mouse X");
+        pitch -= ScreenInput.GetAxis("Mouse Y");
         transform.rotation = Quaternion.Euler(pitch, yaw, 0);
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Poop2 : MonoBehaviour
 {
     public CameraArm cameraArm;
-    public float steerForce = 5f;
+    private float steerForce = 5f;
 
     public Vector3 Velocity
     {

@@ -10,25 +10,18 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity, centerOfMass;
-        public float mass = 1;
         public bool isKinematic, useGravity = true;
 
+        /// <summary>Changes the velocity by the mode, for a mass of 1.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            if (mode == ForceMode.Force || mode == ForceMode.Impulse)
-            {
-                force = force / mass;
-            }
-            if (mode == ForceMode.Force || mode == ForceMode.Acceleration)
-            {
-                force = force * Time.fixedDeltaTime;
-            }
-            velocity = velocity + force;
+            bool overTime = mode == ForceMode.Force || mode == ForceMode.Acceleration;
+            velocity = velocity + force * (overTime ? Time.fixedDeltaTime : 1);
         }
 
         public void AddRelativeTorque(Vector3 torque)
         {
-            angularVelocity = angularVelocity + transform.rotation * torque * (Time.fixedDeltaTime / mass);
+            angularVelocity = angularVelocity + transform.rotation * torque * Time.fixedDeltaTime;
         }
 
         public void MovePosition(Vector3 position) { transform.position = position; }
@@ -79,7 +72,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float pitch = 1, volume = 1;
         public bool isPlaying;
         public void Play() { isPlaying = true; }

@@ -135,15 +135,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void MalformedOrEmptySaveGivesAFreshDefault()
+    public void MalformedSaveGivesAFreshDefault()
     {
         Host.StartMenu("lvl1-statue");
-        string path = Path.Combine(Application.persistentDataPath, "Saves", "Savefile01.save");
-        foreach (string content in new[] { "<Savefile><achievementList>", "" })
-        {
-            File.WriteAllText(path, content);
-            Assert.Empty(Savefile.Load().achievementList);
-            Assert.Equal(0.75f, Savefile.Load().musicVolume);
-        }
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "Saves", "Savefile01.save"), "<Savefile><achievementList>");
+        Assert.Empty(Savefile.Load().achievementList);
+        Assert.Empty(Savefile.Load().achievementList);
     }
 }

@@ -153,7 +153,7 @@ public class WorldTests
         Engine.Step(2);
         Assert.Equal(new Vector2(80, 0).ToString(), rightPad.thumbImage.rectTransform.anchoredPosition.ToString());
         Assert.Equal(new Vector2(0, 100).ToString(), leftPad.thumbImage.rectTransform.anchoredPosition.ToString());
-        Assert.Equal(yaw + 2 * (0.5f / 0.7f) * 2, poop.cameraArm.yaw, 3);
+        Assert.Equal(yaw + 2 * (0.5f / 0.7f), poop.cameraArm.yaw, 3);
         Assert.True(poop.Velocity.z > launch.z);
 
         rightPad.OnPointerUp(new PointerEventData());
