@@ -43,6 +43,8 @@ public class MenuTests
         Assert.Equal(new[] { "100%", "50%", "34%" }, System.Array.ConvertAll(cards, c => c.progressText.text));
         Assert.Equal("gold star", cards[0].star.sprite.name);
         Assert.Equal("thumbnail", cards[2].thumbnail.sprite.name);
+        Scenes.Menu.PickedLevel(2);
+        Assert.True(Scenes.Menu.loadingLevel);
     }
 
     [Fact]

@@ -33,9 +33,9 @@ public class WorldTests
     public void SpawnerKeepsUpToMaxCountHeadingForItsTarget()
     {
         Host.StartMenu();
-        GameObject prefab = new GameObject("BirdPrefab");
+        // Carries both, as the Spawner's comment allows: each gets the target.
+        GameObject prefab = NewCar(null).gameObject;
         Engine.Prefab(prefab);
-        prefab.AddComponent<Rigidbody>();
         prefab.AddComponent<Bird>();
         Transform target = new GameObject("Target").transform;
         target.position = new Vector3(0, 0, 100);
@@ -49,6 +49,7 @@ public class WorldTests
         });
         Engine.Step(30);
         Assert.Equal(2, spawner.spawnedList.Count);
+        Assert.All(spawner.spawnedList, go => Assert.Same(target, go.GetComponent<Car>().target));
         Assert.All(spawner.spawnedList, go => Assert.Same(target, go.GetComponent<Bird>().target));
         Object.Destroy(spawner.spawnedList[0]);
         Engine.Step(2);
