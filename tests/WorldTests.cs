@@ -110,7 +110,7 @@ public class WorldTests
         hitBird.transform.position = new Vector3(0, 0, 9.5f);
         Engine.Step(1);
         Assert.True(bird == null);
-        Assert.True(hitBird.isRagDoll);
+        Assert.True(hitBird != null && hitBird.isRagDoll);
         Assert.True(hitBird.GetComponent<Rigidbody>().useGravity);
 
         Seagull gull = Host.Add<Seagull>(g =>
