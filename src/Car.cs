@@ -137,12 +137,13 @@ public class Car : MonoBehaviour {
 				frontRightWheel.steerAngle = targetAngle;
 				frontLeftWheel.steerAngle = targetAngle;
 			} else {
-				Vector3 forward = forwardVector.forward;
+				Transform heading = forwardVector == null ? transform : forwardVector;
+				Vector3 forward = heading.forward;
 				forward.y = 0;
 				// Steers back toward world forward: the unsigned angle takes its sign from the
 				// side on which world forward lies.
 				float targetSwerveAngle = Vector3.Angle (forward, Vector3.forward);
-				targetSwerveAngle *= -Mathf.Sign (forwardVector.InverseTransformPoint (Vector3.forward * 10000).x);
+				targetSwerveAngle *= -Mathf.Sign (heading.InverseTransformPoint (Vector3.forward * 10000).x);
 
 				targetSwerveAngle = Mathf.Clamp(targetSwerveAngle, -swerveAngle, swerveAngle);
 				frontRightWheel.steerAngle = targetSwerveAngle;

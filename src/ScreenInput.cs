@@ -62,8 +62,7 @@ public class ScreenInput : MonoBehaviour {
                         if (rightFingerID == -1)
                             rightFingerID = touch.fingerId;
                 }
-                // Cancelled touches are not cleared here, so a cancelled finger keeps its slot.
-                if (touch.phase == TouchPhase.Ended)
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     if (touch.fingerId == leftFingerID)
                         leftFingerID = -1;

@@ -93,6 +93,14 @@ public class WorldTests
         fallen.transform.position = new Vector3(0, -150, 0);
         Engine.Step(1);
         Assert.False(fallen.gameObject.activeSelf);
+
+        // Without a forward vector a swerving car steers by its own transform.
+        Car unaimed = NewCar(last.transform);
+        unaimed.forwardVector = null;
+        unaimed.transform.rotation = Quaternion.Euler(0, 20, 0);
+        unaimed.swerve = true;
+        Engine.Step(1);
+        Assert.Equal(20f, Mathf.Abs(unaimed.frontLeftWheel.steerAngle), 2);
     }
 
     [Fact]

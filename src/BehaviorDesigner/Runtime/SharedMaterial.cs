@@ -6,7 +6,7 @@ namespace BehaviorDesigner.Runtime
     [Serializable]
     public class SharedMaterial : SharedVariable<UnityEngine.Material>
     {
-        public override string ToString() { return mValue.ToString(); }
+        public override string ToString() { return mValue == null ? "null" : mValue.ToString(); }
         /// <summary>
         /// Each implicit conversion wraps the material in a new SharedMaterial.
         /// </summary>
