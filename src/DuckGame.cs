@@ -25,7 +25,7 @@ public class DuckGame : MonoBehaviour {
 
 	void Fire()
 	{
-		GameObject bullet = Instantiate (bulletPrefab, firePoint.position, firePoint.rotation)as GameObject;
+		GameObject bullet = Instantiate (bulletPrefab, firePoint.position, firePoint.rotation);
 		// Launch velocity: 15 along the fire point's forward plus 5 along its up.
 		bullet.GetComponent<Rigidbody> ().velocity = firePoint.forward * 15f+firePoint.up*5f;
 		source.Play ();

@@ -58,7 +58,7 @@ public class PoopShooter2 : MonoBehaviour
         if (!wasFired && canShoot)
         {
             GameManager.SetJumpText("Jump");
-            GameObject poop = Instantiate(poopPrefab, transform.position, transform.rotation) as GameObject;
+            GameObject poop = Instantiate(poopPrefab, transform.position, transform.rotation);
             Poop2 poopRef = poop.GetComponent<Poop2>();
             // Registered before PoopShot so GameManager already sees the new projectile and
             // camera.

@@ -32,7 +32,7 @@ public class Spawner : MonoBehaviour {
                 GameObject prefab = prefabs[Random.Range(0, prefabs.Length)];
 
                 // spawn
-                GameObject go = Instantiate(prefab, spawnTransform.position, spawnTransform.rotation) as GameObject;
+                GameObject go = Instantiate(prefab, spawnTransform.position, spawnTransform.rotation);
 
                 // reset the spawn delay
                 currentSpawnTime = spawnDelay + Random.value * jitter;
