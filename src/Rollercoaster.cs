@@ -33,8 +33,8 @@ public class Rollercoaster : MonoBehaviour
         velocity = (transform.position - lastPosition) / Time.fixedDeltaTime;
         lastPosition = transform.position;
 
-        // Cars that fell off the track are turned off once they drop below -100.
-        if (transform.position.y < -100)
+        // Cars that fell off the track are turned off once they drop below KillZ.
+        if (transform.position.y < GameManager.KillZ)
         {
             gameObject.SetActive(false);
         }
