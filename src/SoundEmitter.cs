@@ -110,8 +110,8 @@ public class SoundEmitter : MonoBehaviour
                 if (rigidbodyRef != null)
                 {
                     //only play sound if the velocity change is above a threshold
-                    float dampledVelocityDifference = (rigidbodyRef.velocity - previousVelocity).magnitude;
-                    if (dampledVelocityDifference < velocityThreshold)
+                    float velocityDifference = (rigidbodyRef.velocity - previousVelocity).magnitude;
+                    if (velocityDifference < velocityThreshold)
                     {
                         return;
                     }
