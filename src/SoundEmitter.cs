@@ -5,14 +5,14 @@ using UnityEngine;
 public class SoundEmitter : MonoBehaviour
 {
     public AudioClip[] soundClips;
+    /// <summary>
+    /// Tags go into a set once at Start so each collision is a hash lookup.
+    /// </summary>
     private HashSet<string> collisionKeys = new HashSet<string>();
     public string[] collisionTags;
     public bool oneShot;
     private bool fired;
     public bool inverseTags;
-    /// <summary>
-    /// Tags go into a set once at Start so each collision is a hash lookup.
-    /// </summary>
     private AudioSource source; // our target audio source
     private Rigidbody rigidbodyRef;
     private float currentDelayTime;
